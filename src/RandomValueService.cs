@@ -103,7 +103,7 @@ namespace RandomValueLib
 
         public static bool ShouldRandomize(GameObject obj, RandomizationConfig config)
         {
-            // Keywords are compared, as stored, against this lower-cased name, and each check
+            // Keywords are compared, lower-cased, against this lower-cased name, and each check
             // below can reject the item by itself.
             string name = obj.name.ToLower();
 
@@ -122,14 +122,14 @@ namespace RandomValueLib
             // Blacklist check
             if (config.EnableBlacklist && config.BlacklistKeywords != null && config.BlacklistKeywords.Count > 0)
             {
-                if (config.BlacklistKeywords.Any(k => name.Contains(k)))
+                if (config.BlacklistKeywords.Any(k => name.Contains(k.ToLower())))
                     return false;
             }
 
             // Whitelist check
             if (config.EnableWhitelist && config.WhitelistKeywords != null && config.WhitelistKeywords.Count > 0)
             {
-                if (!config.WhitelistKeywords.Any(k => name.Contains(k)))
+                if (!config.WhitelistKeywords.Any(k => name.Contains(k.ToLower())))
                     return false;
             }
 

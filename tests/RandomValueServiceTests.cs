@@ -90,6 +90,8 @@ public class RandomValueServiceTests
         GameObject goldBar = MakeItem("Gold Bar", 100f).gameObject;
         RandomizationConfig config = new RandomizationConfig { BlacklistKeywords = new List<string> { "vase" } };
         Assert.False(RandomValueService.ShouldRandomize(vase, config));
+        config.BlacklistKeywords = new List<string> { "Vase" };
+        Assert.False(RandomValueService.ShouldRandomize(vase, config));
 
         config.EnableBlacklist = false;
         Assert.True(RandomValueService.ShouldRandomize(vase, config));
@@ -98,5 +100,7 @@ public class RandomValueServiceTests
         config.WhitelistKeywords = new List<string> { "gold" };
         Assert.True(RandomValueService.ShouldRandomize(goldBar, config));
         Assert.False(RandomValueService.ShouldRandomize(vase, config));
+        config.WhitelistKeywords = new List<string> { "Gold" };
+        Assert.True(RandomValueService.ShouldRandomize(goldBar, config));
     }
 }
