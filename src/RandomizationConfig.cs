@@ -4,7 +4,6 @@
  * are empty.
  */
 using System.Collections.Generic;
-using UnityEngine;
 
 namespace RandomValueLib
 {
@@ -19,7 +18,5 @@ namespace RandomValueLib
         public float HighValueThreshold { get; set; } = 50000f;
         public bool ExcludeHighValueItems { get; set; } = false;
         public bool RandomizeCashBags { get; set; } = false;
-        
-        
     }
 }
